@@ -13,5 +13,9 @@ public enum ColorsEnum
     CYAN,
     LIGHT_GRAY,
     TRANSPARENT,
-    DARK
+    DARK,
+    /// <summary>
+    /// The current theme's Reverse colour, for text.
+    /// </summary>
+    Reversed
 }

@@ -101,7 +101,7 @@ public class InputValves : MonoBehaviour
                 return;
             }
         }
-        if (colorSolution == ColorsEnum.NONE || colorSolution == color)
+        if (colorSolution == ColorsEnum.UNSET || colorSolution == color)
         {
             foreach (ValvePanel panel in panels)
             {
