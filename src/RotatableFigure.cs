@@ -40,14 +40,14 @@ public class RotatableFigure : Figure
     }
 
     /// <summary>
-    /// Rounded Z angle maps 0→1, 90→2, 180→3 and anything else, usually 270, →4; both sprite and
-    /// rotation must match.
+    /// Rounded Z angle maps 0 (or a full turn that rounds to 360)→1, 90→2, 180→3 and anything
+    /// else, usually 270, →4; both sprite and rotation must match.
     /// </summary>
     public override bool CheckSolution() 
     {
         int solution;
 
-        if (Mathf.Round(this.transform.eulerAngles.z) == 0)
+        if (Mathf.Round(this.transform.eulerAngles.z) % 360 == 0)
         {
             solution = 1;
         }

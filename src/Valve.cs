@@ -213,8 +213,8 @@ public class Valve : MonoBehaviour, Themed
                 if (pointers[i].IsEnabled())
                 {
                     // Rounding removes float drift left by the repeated small rotations before the
-                    // angle is compared with exact multiples.
-                    var round = Mathf.Round(pointers[i].GetAngle());
+                    // angle is compared with exact multiples; a full turn that rounds to 360 is 0.
+                    var round = Mathf.Round(pointers[i].GetAngle()) % 360;
                     if (Mathf.Approximately(round, 0f))
                         config[0] = true;
                     else if (Mathf.Approximately(round, 90f))
@@ -229,7 +229,7 @@ public class Valve : MonoBehaviour, Themed
             {
                 if (pointers[i].IsEnabled())
                 {
-                    var round = Mathf.Round(pointers[i].GetAngle());
+                    var round = Mathf.Round(pointers[i].GetAngle()) % 360;
                     if (Mathf.Approximately(round, 0f))
                         config[0] = true;
                     else if (Mathf.Approximately(round, 45f))
