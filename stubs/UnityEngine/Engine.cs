@@ -15,7 +15,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const float FrameTime = 1f / 60;
+        private const float FrameTime = 1f / 60;
 
         /// <summary>
         /// Builds the objects of the named scene; the host registers it, as no scene files exist.

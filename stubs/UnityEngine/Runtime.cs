@@ -247,11 +247,6 @@ namespace UnityEngine
         public int width;
         public int height;
         public int refreshRate;
-
-        public override string ToString()
-        {
-            return this.width + " x " + this.height + " @ " + this.refreshRate + "Hz";
-        }
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace UnityEngine.UI
     }
 
     /// <summary>
-    /// Base of the controls a player uses; its image is the Image of its own object unless set.
+    /// Base of the controls a player uses; its image is the Image of its own object.
     /// </summary>
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerEnterHandler, IPointerExitHandler
     {
@@ -46,7 +46,6 @@ namespace UnityEngine.UI
         public Image image
         {
             get { return this.targetImage ?? (this.targetImage = this.GetComponent<Image>()); }
-            set { this.targetImage = value; }
         }
 
         public bool IsInteractable()
