@@ -140,6 +140,7 @@ public static class Scenes
                 colors.solution = new[] { 1, 2 };
                 BuildShape(colors.transform, "Shape1", ColorsEnum.RED, ColorsEnum.RED, ColorsEnum.BLUE, ColorsEnum.YELLOW);
                 BuildShape(colors.transform, "Shape2", ColorsEnum.UNSET, ColorsEnum.GREEN, ColorsEnum.PURPLE);
+                Add<StaticFlagPart>(colors.transform, "FlagPart", typeof(Image)).color = ColorsEnum.CYAN;
                 return "colours";
             case 3:
                 InputLines lines = Add<InputLines>(panel, "InputLines");
