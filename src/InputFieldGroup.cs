@@ -64,11 +64,9 @@ public class InputFieldGroup : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Tab)){
             GameObject current = EventSystem.current.currentSelectedGameObject;
-            if (current){
+            if (current && current.GetComponent<InputField>()){
                 // Only the left Shift key reverses Tab order.
                 if (Input.GetKey(KeyCode.LeftShift)){
-                    // If the selected object is not one of these InputFields, GetComponent returns
-                    // null and the name lookup fails.
                     FocusOnPrevious(current.GetComponent<InputField>());
                 }
                 else{
@@ -76,7 +74,7 @@ public class InputFieldGroup : MonoBehaviour
                 }
             }
             else{
-                // Nothing selected, so Tab starts again at the first field.
+                // No field selected, so Tab starts again at the first field.
                 FocusByIndex(0);
             }
         }

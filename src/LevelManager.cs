@@ -174,9 +174,8 @@ public class LevelManager{
     }
 
     public static bool NextLevelIsFinished() {
-        // CurrentLevel is 1-based, so index CurrentLevel is the next level. At level 60 this reads
-        // past the end of the array.
-        return LevelManager.GetFinishedLevels()[LevelManager.GetCurrentLevel()];
+        // CurrentLevel is 1-based, so index CurrentLevel is the next level. The last level has none.
+        return LevelManager.GetCurrentLevel() < LevelManager.NumOfLevels && LevelManager.GetFinishedLevels()[LevelManager.GetCurrentLevel()];
     }
 
     /// <summary>

@@ -123,7 +123,7 @@ public class LevelSelectButton : UIButton {
 
     public void SetKnown(bool value) {
         this.isKnown = value;
-        this.border.enabled = value;
+        this.border.enabled = (this.levelText.enabled && !value && !this.isCurrent);
         if (value && !this.isCurrent) {
             this.levelText.color = this.knownColor;
         }

@@ -172,7 +172,6 @@ public class Valve : MonoBehaviour, Themed
 
     public void SwitchColor(bool toUp)
     {
-        AudioManager.instance.ColorSwitch();
         if (toUp)
             currentColorIdx = (currentColorIdx == colors.Length - 1) ? 0 : currentColorIdx + 1;
         else

@@ -70,6 +70,8 @@ public class JobTests : GameTest
         Transform level2 = Find<LevelSelectButton>("Level2").transform;
         Assert.True(level2.GetChild(1).GetComponent<Image>().enabled);
         Assert.False(level2.GetChild(2).GetComponent<Image>().enabled);
+        Find<LevelSelectButton>("Level2").SetKnown(true);
+        Assert.False(level2.GetChild(2).GetComponent<Image>().enabled);
         Assert.Equal(new Color32(64, 64, 64, 255), level2.GetComponentInChildren<Text>().color);
         Assert.True(Find<LevelSelectButton>("Level4").transform.GetChild(2).GetComponent<Image>().enabled);
 

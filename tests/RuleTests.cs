@@ -57,6 +57,7 @@ public class RuleTests : GameTest
         Finish(Enumerable.Range(15, 16).ToArray());
         LevelManager.LoadLevel(60);
         Assert.True(LevelManager.GoToNextLevelIsAllowed());
+        Assert.False(LevelManager.NextLevelIsFinished());
         LevelManager.LoadLevel(61);
         Assert.Equal(1, LevelManager.GetCurrentLevel());
     }
