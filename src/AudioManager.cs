@@ -125,7 +125,7 @@ public class AudioManager : MonoBehaviour
         this.effectsAudioSource.PlayOneShot(colorSwitch);
     }
 
-    public void LibeSwitch() 
+    public void LineSwitch() 
     {
         this.effectsAudioSource.PlayOneShot(lineSwitch);
     }

@@ -26,7 +26,7 @@ public class SwitchableLine : MonoBehaviour, Themed {
         if (!this.GetInteractable() || !InputManager.IsEnabled()) {
             return;
         }
-        AudioManager.instance.LibeSwitch();
+        AudioManager.instance.LineSwitch();
         this.Toggle();
         this.inputLines.CheckSolution();
     }
