@@ -32,7 +32,7 @@ public class InfoPanel : Panel
     void Start() 
     {
         // Checked unless a saved value exists and is not 1, so a missing key means auto-open.
-        this.autoOpenCheck.SetChecked(PlayerPrefs.HasKey("Auto Open Info Panel") && PlayerPrefs.GetInt("Auto Open Info Panel") != 1 ? false : true);
+        this.autoOpenCheck.SetChecked(!PlayerPrefs.HasKey("Auto Open Info Panel") || PlayerPrefs.GetInt("Auto Open Info Panel") == 1);
     }
 
     public void Switch(bool value)

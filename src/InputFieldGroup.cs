@@ -55,7 +55,7 @@ public class InputFieldGroup : MonoBehaviour
             if (current){
                 // Re-clicking the focused field keeps it active after Enter, which would otherwise
                 // end editing.
-                InputField input = (current).GetComponent<Selectable>().GetComponent<InputField>();
+                InputField input = current.GetComponent<Selectable>().GetComponent<InputField>();
                 if (input){
                     input.OnPointerClick(new PointerEventData(EventSystem.current));
                 }
@@ -101,10 +101,9 @@ public class InputFieldGroup : MonoBehaviour
     }
 
     private void FocusByIndex(int index){
-        Selectable selectables = inputs[index];
-        InputField input = (selectables).GetComponent<InputField>();
+        InputField input = inputs[index];
         if (input != null) input.OnPointerClick(new PointerEventData(EventSystem.current));
-        EventSystem.current.SetSelectedGameObject(selectables.gameObject, new BaseEventData(EventSystem.current));
+        EventSystem.current.SetSelectedGameObject(input.gameObject, new BaseEventData(EventSystem.current));
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ public class MultiColorShape : Shape
         SetColors();
         // Expects InputColors on the direct parent; otherwise the null reference fails on the
         // first click.
-        inputColors = (InputColors) (transform.parent.GetComponent<InputColors>());
+        inputColors = transform.parent.GetComponent<InputColors>();
     }
 
     void OnMouseDown(){

@@ -30,7 +30,7 @@ public class ProgressBar : MonoBehaviour
    /// above 1 overflow the bar.
    /// </summary>
    public void SetValue(float value){
-        fill.rectTransform.sizeDelta = new Vector2 ((float)value * maxWidth, fill.rectTransform.sizeDelta.y);
+        fill.rectTransform.sizeDelta = new Vector2 (value * maxWidth, fill.rectTransform.sizeDelta.y);
    }
 
    public void SetColor(Color32 color){

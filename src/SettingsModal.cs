@@ -94,8 +94,7 @@ public class SettingsModal : MonoBehaviour, Themed
         fullScreenCheck = GetComponentInChildren<Checkbox>();
         // Reads Unity's own stored full-screen preference key so the checkbox matches the mode the
         // player launched in.
-        bool fullScreen = (PlayerPrefs.GetInt("Screenmanager Fullscreen mode") == 1) ? true : false;
-        isFullScreenMode = fullScreen;
+        isFullScreenMode = PlayerPrefs.GetInt("Screenmanager Fullscreen mode") == 1;
             
         RefreshTheme();
     }
