@@ -64,9 +64,9 @@ public class ConfirmNewGameModal : MonoBehaviour, Themed
         this.closeBtn.SetEnabled(value);
         this.image.enabled = value;
 
-        foreach (Text h in this.texts) 
+        foreach (Text text in this.texts) 
         {
-            h.enabled = value;
+            text.enabled = value;
         }
 
         this.yes.SetEnable(value);

@@ -29,10 +29,10 @@ public class CryptManager
             return CodesDict[str];
         }
 
-        int f = CodesDict[str.Substring(0, 6)];
-        int s = CodesDict[str.Substring(6, 6)];
+        int first = CodesDict[str.Substring(0, 6)];
+        int second = CodesDict[str.Substring(6, 6)];
         // Joins the digits back up, e.g. codes for 1 and 2 give "1"+"2" = 12.
-        return int.Parse(f.ToString() + s.ToString());
+        return int.Parse(first.ToString() + second.ToString());
     }
 
     /// <summary>
