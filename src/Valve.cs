@@ -158,7 +158,7 @@ public class Valve : MonoBehaviour, Themed
     public void SwitchConfig(bool toUp)
     {
         // Without enableThreePointers the cycle skips the last Configs entry, index 3.
-        var maxCount = enableThreePointers ? 4 : 3;
+        var maxCount = enableThreePointers ? Configs.Length : Configs.Length - 1;
         if (toUp)
             currentConfigIdx = (currentConfigIdx == maxCount - 1) ? 0 : currentConfigIdx + 1;
         else
