@@ -26,6 +26,5 @@ public class InputFigure : MonoBehaviour
             figure.SetInteractable(false);
         }
         mainCanvas.LevelFinished();
-        return;
     }
 }

@@ -124,7 +124,6 @@ public class Valve : MonoBehaviour, Themed
             }
         }, () =>
         {
-            // callback
             inputValves.CheckSolution();
         }, steps, 0.01f);
     }
