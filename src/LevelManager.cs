@@ -226,11 +226,11 @@ public class LevelManager{
             if (PlayerPrefs.HasKey(keyName)) {
                 string levels = PlayerPrefs.GetString(keyName);
                 string[] levelsSplited = levels.Split(CryptManager.Separator);
-                int currentLevel;
+                int levelIndex;
                 foreach (string level in levelsSplited) {
-                    currentLevel = CryptManager.Decode(level) - 1;
-                    if (currentLevel >= 0) {
-                        levelsStats[currentLevel] = true;
+                    levelIndex = CryptManager.Decode(level) - 1;
+                    if (levelIndex >= 0) {
+                        levelsStats[levelIndex] = true;
                     }
                 }
             }
